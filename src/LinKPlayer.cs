@@ -261,7 +261,7 @@ namespace WindowsFormsApplication1
                     .FirstOrDefault();
                 if (file != null)
                 {
-                    LinkFile.Text = file.FullName;
+                    LinkFile.Text = file.FullName.Replace('/', '\\');
                 }
                 else MainFlFalse();
             }
@@ -489,7 +489,7 @@ namespace WindowsFormsApplication1
                         for (int i = 0; i < Files.Length; ++i)
                         {
                             ListName = Path.GetFileNameWithoutExtension(Files[i].FullName).TextCorrect();
-                            FileListClass FList = new FileListClass(ListName, Files[i].FullName,
+                            FileListClass FList = new FileListClass(ListName, Files[i].FullName.Replace('/', '\\'),
                                 Path.GetExtension(Files[i].FullName));
                             FileList.Add(FList);
                         }
@@ -504,7 +504,7 @@ namespace WindowsFormsApplication1
                         for (int i = 0; i < Files.Length; ++i)
                         {
                             ListName = Path.GetFileNameWithoutExtension(Files[i].FullName).TextCorrect();
-                            FileListClass FList = new FileListClass(ListName, Files[i].FullName,
+                            FileListClass FList = new FileListClass(ListName, Files[i].FullName.Replace('/', '\\'),
                                 Path.GetExtension(Files[i].FullName));
                             FileList.Add(FList);
                         }
@@ -721,7 +721,7 @@ namespace WindowsFormsApplication1
                 DirectoryInfo MainDir = new DirectoryInfo(@MDir);
                 foreach (DirectoryInfo d in MainDir.GetDirectories())
                 {
-                    string DDir = FileEdit.DirFile(MDir, d.ToString());
+                    string DDir = FileEdit.DirFile(MDir, d.Name);
                     // FileList is reused for every subfolder. That is why each button gets a fresh
                     // copy below, instead of the shared list.
                     FileList.Clear();
@@ -743,7 +743,7 @@ namespace WindowsFormsApplication1
                             NFileList.Add(N);
                         }
 
-                        AddButtn(d.ToString(), NFileList);// Добавляем кнопку
+                        AddButtn(d.Name, NFileList);// Добавляем кнопку
                     }
                 }
 
@@ -956,7 +956,7 @@ namespace WindowsFormsApplication1
                 if (FB.ShowDialog() == DialogResult.OK)
                 {
                     // On cancel MDir keeps its old value and is returned unchanged.
-                    MDir = FB.SelectedPath;
+                    MDir = FB.SelectedPath.Replace('/', '\\');
                     labelMdir.Text = MDir;
                 }
             }
@@ -968,19 +968,19 @@ namespace WindowsFormsApplication1
             if (KNCheckBox.Checked)
             {
                 rTBFile.Text = "Книжный формат записи";
-                DefaultList.Enabled = false;
                 Puskk.Enabled = false;
                 rTBFile.Text = rTBFile.Text + "\n MDir " + MDir;
                 // Book mode looks for a Link file inside the music folder itself. The previous
                 // Link path is saved so it can be restored when the mode is switched off.
+                KnOldLinkFile = LinkFile.Text;
                 string s = MDir + SearchStr;
                 if (File.Exists(s)) {
                     if (CheckLinkFile(s))
                     {
-                        KnOldLinkFile = LinkFile.Text;
                         LinkFile.Text = s;
                     }
                 }
+                DefaultList.Enabled = false; // после загрузки Link файла, которая его включает
             }
             else
             {
@@ -1050,10 +1050,10 @@ namespace WindowsFormsApplication1
                         // A dropped "link.htm" is not added to the list. It becomes the Link file
                         // and so triggers a reload.
                         if ((System.IO.Path.GetExtension(s).ToLower() == ".htm") && (System.IO.Path.GetFileName(s) == "link.htm"))
-                            LinkFile.Text = s;
+                            LinkFile.Text = s.Replace('/', '\\');
                         else
                         {
-                            FileListClass F = new FileListClass(System.IO.Path.GetFileNameWithoutExtension(s), s, System.IO.Path.GetExtension(s));
+                            FileListClass F = new FileListClass(System.IO.Path.GetFileNameWithoutExtension(s), s.Replace('/', '\\'), System.IO.Path.GetExtension(s));
                             FileList.Add(F);
                             richTextBoxInfo.Text += "\n" + s;
                         }
