@@ -107,12 +107,11 @@ namespace WindowsFormsApplication1
             InitializeComponent();
             MainFlFalse();
 
-            // The form and both text boxes accept drops. The same handlers serve all three.
+            // The form and both text boxes accept drops. The same handlers serve all three; the
+            // designer wires the form's, the text boxes are wired here.
             this.AllowDrop = true;
             this.richTextBoxInfo.AllowDrop = true;
             this.rTBFile.AllowDrop = true;
-            this.DragEnter += new System.Windows.Forms.DragEventHandler(WindowsForm_DragEnter);
-            this.DragDrop += new System.Windows.Forms.DragEventHandler(WindowsForm_DragDrop);
             this.richTextBoxInfo.DragEnter += new System.Windows.Forms.DragEventHandler(WindowsForm_DragEnter);
             this.richTextBoxInfo.DragDrop += new System.Windows.Forms.DragEventHandler(WindowsForm_DragDrop);
             this.rTBFile.DragEnter += new System.Windows.Forms.DragEventHandler(WindowsForm_DragEnter);
