@@ -382,7 +382,7 @@ namespace WindowsFormsApplication1
                 string sdir = LinkFile.Text.Substring(0, LinkFile.Text.ToLower().IndexOf(SearchStr) + 6) +
                     @"DATA\Js\player\Data";
                 if (System.IO.Directory.Exists(@sdir))
-                    Process.Start("explorer", sdir);
+                    Process.Start("explorer", "\"" + sdir + "\"");
                 else rTBFile.Text = "Нет папки - " + sdir;
             }
         }

@@ -71,5 +71,16 @@ namespace LinKPlayer.Tests
                 Assert.False(File.Exists(auto));
             }
         }
+
+        [Fact]
+        public void ChoseFQsave_SaysWhenTheDataFolderIsMissing()
+        {
+            using (var p = new PlayerCopy())
+            {
+                Directory.Delete(Path.Combine(p.Dir, "link/DATA/Js/player/Data"), true);
+                p.Click("ChoseFQsave");
+                Assert.Equal("Нет папки - " + p.Win("link/DATA/Js/player/Data"), p.Text("rTBFile"));
+            }
+        }
     }
 }
