@@ -47,8 +47,7 @@ namespace LinKPlayer.Tests
                 p.Drop(p.Make("music/b.mp3"), p.Make("music/a.mp3"));
                 p.Click("Puskk");
                 string js = p.Js();
-                string list = js.Substring(js.IndexOf("getElementById('NewList')"));
-                list = list.Substring(0, list.IndexOf("]);"));
+                string list = PlayerCopy.Block(js, "getElementById('NewList')", "]);");
                 string[] lines = list.TrimEnd().Split('\n');
                 Assert.Equal(6, lines.Length);
                 Assert.StartsWith("  {'icon': iconImage, 'title': 'a', 'file': '../", lines[4]);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using WindowsFormsApplication1;
@@ -84,6 +83,13 @@ namespace LinKPlayer.Tests
         public string Html()
         {
             return File.ReadAllText(Path.Combine(Dir, "link/DATA/Js/player/audio-player-html5/index.html"));
+        }
+
+        // The text from the first `from` up to the next `to`.
+        public static string Block(string text, string from, string to)
+        {
+            string s = text.Substring(text.IndexOf(from));
+            return s.Substring(0, s.IndexOf(to));
         }
 
         public static int Count(string text, string part)

@@ -6,13 +6,6 @@ namespace LinKPlayer.Tests
 {
     public class PlaylistTests
     {
-        // The lines from the first one holding `from` up to the next one holding `to`.
-        static string Block(string text, string from, string to)
-        {
-            string s = text.Substring(text.IndexOf(from));
-            return s.Substring(0, s.IndexOf(to));
-        }
-
         [Fact]
         public void DefList_WritesTheDataFilesOnce()
         {
@@ -20,7 +13,7 @@ namespace LinKPlayer.Tests
             {
                 p.Click("DefaultList");
                 p.Click("DefaultList");
-                string list = Block(p.Js(), "  playList: [", "]");
+                string list = PlayerCopy.Block(p.Js(), "  playList: [", "]");
                 Assert.Equal(2, PlayerCopy.Count(list, "'icon'"));
                 Assert.Contains("  {'icon': iconImage, 'title': 'a_track', 'file': '../Data/a_track.wav'},", list);
                 Assert.Contains("  {'icon': iconImage, 'title': 'b_track', 'file': '../Data/b_track.wav'},", list);
@@ -49,11 +42,11 @@ namespace LinKPlayer.Tests
                 string js = p.Js();
                 string test = js.Substring(js.IndexOf("// TEST: update playlist"));
                 Assert.Equal(1, PlayerCopy.Count(js, "getElementById('rock')"));
-                string rock = Block(test, "getElementById('rock')", "]);");
+                string rock = PlayerCopy.Block(test, "getElementById('rock')", "]);");
                 Assert.Contains("'title': 'r1', 'file': '", rock);
                 Assert.Contains("/music/rock/live/r2.wav'},", rock);
                 Assert.DoesNotContain("j1", rock);
-                Assert.Contains("'title': 'j1'", Block(test, "getElementById('jazz')", "]);"));
+                Assert.Contains("'title': 'j1'", PlayerCopy.Block(test, "getElementById('jazz')", "]);"));
                 Assert.DoesNotContain("NewList", test);
                 Assert.Contains("getElementById('NewList')", js);
             }
@@ -78,7 +71,7 @@ namespace LinKPlayer.Tests
                 Assert.False(p.Get<Button>("Puskk").Enabled);
 
                 p.Click("MList");
-                Assert.Contains("'title': 'book', 'file': '", Block(p.Js("music/link"), "  playList: [", "]"));
+                Assert.Contains("'title': 'book', 'file': '", PlayerCopy.Block(p.Js("music/link"), "  playList: [", "]"));
                 Assert.Contains("getElementById('ch1')", p.Js("music/link"));
 
                 p.Get<CheckBox>("KNCheckBox").Checked = false;
