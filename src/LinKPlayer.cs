@@ -184,12 +184,13 @@ namespace WindowsFormsApplication1
                 // "d:\a\link\DATA\Js\player\audio-player-html5\index.html" that is 7, giving six
                 // "../".
                 int l = StringExtension.QuantityOf(IndFile, '\\');
-                // FindNButtnJs returns the line after "AP.update([" of this button. The entries
-                // are inserted from there in sorted order.
-                int num = FindNButtnJs(Button);
+                // FindNButtnJs returns the line after "AP.update([" of this button, found by the
+                // lower-case id that AddButtn gives it. The entries are inserted from there in
+                // sorted order.
+                int num = FindNButtnJs(Button.ToLower());
                 // This runs after num is found. Removing lines below num leaves num pointing at
                 // the same insertion point, which is now just above "]);".
-                ClearJsButnPlList(Button); // Очищаем список воспроизведения на кнопке
+                ClearJsButnPlList(Button.ToLower()); // Очищаем список воспроизведения на кнопке
                 foreach (FileListClass FList in FileList)
                 {
                     string Dir = "";
@@ -205,7 +206,7 @@ namespace WindowsFormsApplication1
                     // Apostrophes are escaped because each entry is written inside a single-quoted
                     // JS string.
                     Dir = Dir.Replace("'", "%27");
-                    JsList.Insert(num + i++, "  {'icon': iconImage, 'title': '" + FList.Name +
+                    JsList.Insert(num + i++, "  {'icon': iconImage, 'title': '" + FList.Name.Replace("'", "%27") +
                         "', 'file': '" + Dir + "'},");
                 }
                 if (SaveJsFile())
@@ -453,7 +454,7 @@ namespace WindowsFormsApplication1
                 List<string> N = new List<string>(); // Список воспроизведения
                 foreach (FileListClass P in FileList)
                     N.Add("  {'icon': iconImage, 'title': '" + P.Name +
-                        "', 'file': '" + dir + P.File.LastOf('\\') + "'},");
+                        "', 'file': '" + dir + P.File.LastOf('\\').Replace("'", "%27") + "'},");
 
                 JsList.InsertRange(num, N);
                 if(SaveJsFile())
@@ -926,10 +927,11 @@ namespace WindowsFormsApplication1
                     string Fname = string.Empty;
                     foreach (FileListClass File in FileList)
                     {
-                        // Otherwise each name is prefixed with the file's path below that
+                        // Otherwise each name is prefixed, once, with the file's path below that
                         // subfolder. This makes the sort follow folder order before file name.
                         Fname = File.File.LastOf(s + "\\");
-                        File.Name = Fname.TextCorrect() + "." + File.Name;
+                        if (!File.Name.StartsWith(Fname.TextCorrect() + "."))
+                            File.Name = Fname.TextCorrect() + "." + File.Name;
                     }
                     }
                 }

@@ -44,16 +44,18 @@ namespace LinKPlayer.Tests
             using (var p = new PlayerCopy())
             {
                 string page = Path.Combine(p.Dir, "link/DATA/Js/player/audio-player-html5");
-                p.Drop(p.Make("music/b.mp3"), p.Make("music/a.mp3"));
+                p.Drop(p.Make("music/b.mp3"), p.Make("music/it's.mp3"), p.Make("music/a.mp3"));
                 p.Click("Puskk");
                 string js = p.Js();
-                string list = PlayerCopy.Block(js, "getElementById('NewList')", "]);");
+                string list = PlayerCopy.Block(js, "getElementById('newlist')", "]);");
                 string[] lines = list.TrimEnd().Split('\n');
-                Assert.Equal(6, lines.Length);
+                Assert.Equal(7, lines.Length);
                 Assert.StartsWith("  {'icon': iconImage, 'title': 'a', 'file': '../", lines[4]);
                 string file = lines[4].Substring(lines[4].IndexOf("'file': '") + 9).TrimEnd('\r', '\'', '}', ',');
                 Assert.Equal(Path.Combine(p.Dir, "music/a.mp3"), Path.GetFullPath(Path.Combine(page, file)));
                 Assert.Contains("'title': 'b'", lines[5]);
+                Assert.Contains("'title': 'it%27s', 'file': '", lines[6]);
+                Assert.EndsWith("/music/it%27s.mp3'},", lines[6].TrimEnd('\r'));
 
                 p.Click("ClearList");
                 Assert.Equal("", p.Text("rTBFile"));

@@ -11,12 +11,14 @@ namespace LinKPlayer.Tests
         {
             using (var p = new PlayerCopy())
             {
+                p.Make("link/DATA/Js/player/Data/c'track.wav");
                 p.Click("DefaultList");
                 p.Click("DefaultList");
                 string list = PlayerCopy.Block(p.Js(), "  playList: [", "]");
-                Assert.Equal(2, PlayerCopy.Count(list, "'icon'"));
+                Assert.Equal(3, PlayerCopy.Count(list, "'icon'"));
                 Assert.Contains("  {'icon': iconImage, 'title': 'a_track', 'file': '../Data/a_track.wav'},", list);
                 Assert.Contains("  {'icon': iconImage, 'title': 'b_track', 'file': '../Data/b_track.wav'},", list);
+                Assert.Contains("'file': '../Data/c%27track.wav'},", list);
             }
         }
 
@@ -37,7 +39,7 @@ namespace LinKPlayer.Tests
                 Assert.True(html.IndexOf("<button id=\"rock\"") > marker);
                 Assert.True(html.IndexOf("<button id=\"jazz\"") > marker);
                 Assert.Equal(2, PlayerCopy.Count(html, "<button id=\""));
-                Assert.Contains("id=\"NewList\">NewList</button>", html);
+                Assert.Contains("id=\"newlist\">NewList</button>", html);
 
                 string js = p.Js();
                 string test = js.Substring(js.IndexOf("// TEST: update playlist"));
@@ -47,8 +49,8 @@ namespace LinKPlayer.Tests
                 Assert.Contains("/music/rock/live/r2.wav'},", rock);
                 Assert.DoesNotContain("j1", rock);
                 Assert.Contains("'title': 'j1'", PlayerCopy.Block(test, "getElementById('jazz')", "]);"));
-                Assert.DoesNotContain("NewList", test);
-                Assert.Contains("getElementById('NewList')", js);
+                Assert.DoesNotContain("newlist", test);
+                Assert.Contains("getElementById('newlist')", js);
             }
         }
 
@@ -64,6 +66,7 @@ namespace LinKPlayer.Tests
                 PlayerCopy.CopyDir(Path.Combine(p.Dir, "link"), Path.Combine(p.Dir, "music/link"));
                 p.Make("music/book.mp3");
                 p.Make("music/ch1/a.mp3");
+                p.Make("music/ch1/p2/b.mp3");
 
                 p.Get<CheckBox>("KNCheckBox").Checked = true;
                 Assert.Equal(p.Win("music/link/link.htm"), p.Text("LinkFile"));
@@ -73,6 +76,11 @@ namespace LinKPlayer.Tests
                 p.Click("MList");
                 Assert.Contains("'title': 'book', 'file': '", PlayerCopy.Block(p.Js("music/link"), "  playList: [", "]"));
                 Assert.Contains("getElementById('ch1')", p.Js("music/link"));
+                p.Click("ClearList");
+                p.Drop(Path.Combine(p.Dir, "music/ch1"));
+                p.Click("SortFList");
+                p.Click("SortFList");
+                Assert.StartsWith("0|a.mp3.a|", p.Text("rTBFile"));
 
                 p.Get<CheckBox>("KNCheckBox").Checked = false;
                 Assert.Equal(p.Win("link/link.htm"), p.Text("LinkFile"));

@@ -20,7 +20,7 @@ AP.init({
   {'icon': iconImage, 'title': 'a_track', 'file': '../Data/a_track.wav'},
   ]
 });
-document.getElementById('NewList').addEventListener('click', function(e) {
+document.getElementById('newlist').addEventListener('click', function(e) {
 e.preventDefault();
 AP.delall();
 AP.update([
