@@ -929,9 +929,9 @@ namespace WindowsFormsApplication1
                     {
                         // Otherwise each name is prefixed, once, with the file's path below that
                         // subfolder. This makes the sort follow folder order before file name.
-                        Fname = File.File.LastOf(s + "\\");
-                        if (!File.Name.StartsWith(Fname.TextCorrect() + "."))
-                            File.Name = Fname.TextCorrect() + "." + File.Name;
+                        Fname = File.File.LastOf(s + "\\").TextCorrect() + ".";
+                        if (!File.Name.StartsWith(Fname))
+                            File.Name = Fname + File.Name;
                     }
                     }
                 }
