@@ -8,7 +8,6 @@ using System.Text;
 using System.ComponentModel;
 using System.IO;
 using WindowsFormsApplication1.Modul.Classes;
-using WindowsFormsApplication1;
 
 namespace WindowsFormsApplication1
 {
@@ -220,10 +219,9 @@ namespace WindowsFormsApplication1
         public void ALoade() // Загрузка файла автозагрузки
         {
             // В LinkFile.Text Папка Link файл = Папка + SearchStr
-            string s1 = FileEdit.AutoLoade();
             // The autoload text holds the Link file on line 0 and the music folder on line 1,
             // separated by '\r'. With fewer than two parts the user is asked for a folder instead.
-            string[] s = FileEdit.AutoLoade().Split('\r').ToArray();
+            string[] s = FileEdit.AutoLoade().Split('\r');
             if (s.Count() > 1)
             {
                 LinkFile.Text = s[0];
@@ -249,11 +247,8 @@ namespace WindowsFormsApplication1
         public void LinkSearch(string sdir)
         {
             richTextBoxInfo.Text = "";
-            bool fl = false;
             if (System.IO.Directory.Exists(@sdir))
             {
-                string[] Rsh = { ".HTM" }; // Расширения файлов 
-
                 var dir = new DirectoryInfo(@sdir);
                 // The name must match "link.htm" exactly, case included.
                 var file = dir.GetFiles()
@@ -898,8 +893,7 @@ namespace WindowsFormsApplication1
         public void KnSortFileList()
         {
             List<StrInfo> F = TextEdit.TextDivision(FileList.Select(x => x.Name).ToList());
-            IEnumerable<string> DT = F.Select(x => x.DivisionText); // Создаем список DivisionText
-            List<string> SDT = F.Select(x => x.DivisionText).ToList(); ;
+            List<string> SDT = F.Select(x => x.DivisionText).ToList();
             if (SDT[0] == @"arslongavitabrevisest" || SDT[0] == "01" || SDT[0] == @"001 durellg 3 bileta" || SDT[0] == "001")
             { }
         }
@@ -916,7 +910,6 @@ namespace WindowsFormsApplication1
                     string s = FileList[0].File.LastOf(MDir + "\\");
                     s = s.FirstOf('\\');
                     int d = System.IO.Directory.GetDirectories(MDir + "\\" + s).Count();
-                    int f = System.IO.Directory.GetFiles(MDir + "\\" + s).Count();
                         if(d == 0 || s.Length == 0)
                     {
                         KnSortFileList();
@@ -1003,7 +996,7 @@ namespace WindowsFormsApplication1
                 // The climb uses the same "../" count as AddFilesInButtn. An empty path is
                 // returned unchanged.
                 int l = StringExtension.QuantityOf(IndFile, '\\');
-                for (int i = 0; i < StringExtension.QuantityOf(IndFile, '\\') - 1; i++) sa += "../";
+                for (int i = 0; i < l - 1; i++) sa += "../";
                 if (!FileEdit.IsSameDisk(HtmFile, LinkFile.Text))
                     HtmFile = "../" + sa + HtmFile;
                 else HtmFile = sa + HtmFile.Substring(3);
@@ -1026,9 +1019,6 @@ namespace WindowsFormsApplication1
             bool fl = false;
 
             string[] Rsh = { ".mpg", ".avi", ".mp4", ".mp3", ".wav", ".webm", ".htm" }; // Расширения файлов 
-            string[] Rse = new string[Rsh.Length - 1];
-            Array.Copy(Rsh, Rse, Rsh.Length - 1);
-            Array.Copy(Rsh, 0, Rse, 0, Rsh.Length - 1);
 
             string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
             foreach (string s in files)
