@@ -20,9 +20,8 @@ namespace WindowsFormsApplication1
                 int Indx =0;
                 foreach(string _text in strList)
                 {
-                    // Indx advances after the read, so each slot gets the corrected form of the
-                    // entry at the same position; the loop variable is not used.
-                    Text[Indx] = strList[Indx++].KnTextCorrect();
+                    // Each slot gets the corrected form of the entry at the same position.
+                    Text[Indx++] = _text.KnTextCorrect();
                 }
                 _Result = TextDivision(Text);
                 
@@ -70,9 +69,9 @@ namespace WindowsFormsApplication1
                     // at 0 and both lists empty.
                     for (int i = 0; i < strInfo.Text.Length; i++)
                     {
-                        // Only the ASCII digits '0' to '9' (codes 48 to 57) start a number run;
-                        // other Unicode digits count as characters.
-                        if (Convert.ToInt32(strInfo.Text[i]) >= 48 && Convert.ToInt32(strInfo.Text[i]) <= 57) // check if it is digits or not
+                        // Only the ASCII digits '0' to '9' start a number run; other Unicode
+                        // digits count as characters.
+                        if (strInfo.Text[i] >= '0' && strInfo.Text[i] <= '9') // check if it is digits or not
                         {
                             Num = Num + strInfo.Text[i];
                             Current = true; // the value changes to ‘True’ to detect numbers
