@@ -459,7 +459,7 @@ namespace WindowsFormsApplication1
         }
 
         // Добавляем стандартный список в функцию проигрывания
-        private void DefaulttList_Click(object sender, EventArgs e)
+        private void DefaultList_Click(object sender, EventArgs e)
         {
             // The same +6 cut is used here. It expects LinkFile.Text to contain SearchStr, and the
             // button is enabled only after a Link file has loaded.
