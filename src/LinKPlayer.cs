@@ -275,8 +275,7 @@ namespace WindowsFormsApplication1
             // is the closing "]);". The closing line itself is kept.
             while (JsList[num].IndexOf("]") < 0)
             {
-                if (JsList[num].IndexOf("]") < 0)
-                    JsList.RemoveAt(num);
+                JsList.RemoveAt(num);
             }
         }
 
@@ -809,13 +808,10 @@ namespace WindowsFormsApplication1
                         JsList.Add("e.preventDefault();");
                         JsList.Add("AP.delall();");
                         JsList.Add("AP.update([");
-                        if (buttn.ListCount() != 0)
+                        for(int f = 0; f < buttn.ListCount(); f++)
                         {
-                            for(int f = 0; f < buttn.ListCount(); f++)
-                            {
-                                JsList.Add("  {'icon': iconImage, 'title': '" + buttn.GetListElmName(f) + 
-                                    "', 'file': '" + ToHtmFile(buttn.GetListElmFile(f)) + "'},");
-                            }
+                            JsList.Add("  {'icon': iconImage, 'title': '" + buttn.GetListElmName(f) + 
+                                "', 'file': '" + ToHtmFile(buttn.GetListElmFile(f)) + "'},");
                         }
                         JsList.Add("]);");
                         JsList.Add(@"})" + "\n");
